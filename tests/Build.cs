@@ -13,6 +13,9 @@ public abstract class SceneTest
         PlayerLoop.Reset();
     }
 
+    /// <summary>
+    /// An object with a SpriteRenderer, and a box collider when box is above 0.
+    /// </summary>
     protected static GameObject Obj(string name, float x = 0, float y = 0, string tag = "Untagged", GameObject parent = null, float box = 0)
     {
         GameObject obj = new GameObject(name) { tag = tag };

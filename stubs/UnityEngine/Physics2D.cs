@@ -104,6 +104,7 @@ namespace UnityEngine
         internal static void Step()
         {
             Collider2D[] colliders = Usable().ToArray();
+            bool[] bodies = colliders.Select(c => c.GetComponent<Rigidbody2D>() != null).ToArray();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Length; i++)
             {
@@ -111,8 +112,7 @@ namespace UnityEngine
                 {
                     Collider2D a = colliders[i];
                     Collider2D b = colliders[j];
-                    bool moving = a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null;
-                    if (a.gameObject != b.gameObject && moving && a.Overlaps(b))
+                    if ((bodies[i] || bodies[j]) && a.gameObject != b.gameObject && a.Overlaps(b))
                     {
                         now.Add((a, b));
                     }

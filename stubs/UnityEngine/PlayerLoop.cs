@@ -70,7 +70,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             // Behaviours made during this frame start in the next.
             MonoBehaviour[] behaviours = GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started && Awake(b)))
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started && Live(b)))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
@@ -78,6 +78,8 @@ namespace UnityEngine
             Call(behaviours, "FixedUpdate");
             Physics2D.Step();
             Call(behaviours, "Update");
+            // A coroutine that yielded in this frame waits from the next; the margin absorbs the
+            // rounding of summed frame times.
             foreach (Routine routine in routines.ToArray())
             {
                 if (routine.owner.Dead)
@@ -142,14 +144,14 @@ namespace UnityEngine
             }
         }
 
-        private static bool Awake(MonoBehaviour behaviour)
+        private static bool Live(MonoBehaviour behaviour)
         {
             return !behaviour.Dead && behaviour.enabled && behaviour.gameObject.activeInHierarchy;
         }
 
         private static void Call(MonoBehaviour[] behaviours, string message)
         {
-            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started && Awake(b)))
+            foreach (MonoBehaviour behaviour in behaviours.Where(b => b.started && Live(b)))
             {
                 Send(behaviour, message);
             }
