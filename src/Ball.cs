@@ -36,12 +36,13 @@ public class ball : MonoBehaviour
     {
         float alpha = transform.GetComponent<SpriteRenderer>().color.a;
         // t runs from 0 to 1 over aTime seconds whatever the frame rate; the loop stops before t
-        // reaches 1, so the target alpha is only approached.
+        // reaches 1, so the target alpha is set after it.
         for (float t = 0.0f; t < 1.0f; t += Time.deltaTime / aTime)
         {
             transform.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, Mathf.Lerp(alpha, aValue, t));
             yield return null;
         }
+        transform.GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, aValue);
     }
 
     // Update is called once per frame
@@ -58,7 +59,7 @@ public class ball : MonoBehaviour
             if (hasStarted && shouldTurn)
             {
                 changeMovement();
-            } else
+            } else if (!hasStarted)
             {
                 shouldMove = true;
                 hasStarted = true;

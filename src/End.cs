@@ -105,9 +105,8 @@ public class End : MonoBehaviour
                     if (soundController != null)
                     {
                         soundController.area1ToMenu();
-                        // When no sound controller exists, this branch loads no scene.
-                        SceneManager.LoadScene("AreaSelect");
                     }
+                    SceneManager.LoadScene("AreaSelect");
                 }
             }
             else if (level == "Lost")
@@ -125,8 +124,8 @@ public class End : MonoBehaviour
                     if (soundController != null)
                     {
                         soundController.area2ToMenu();
-                        SceneManager.LoadScene("AreaSelect");
                     }
+                    SceneManager.LoadScene("AreaSelect");
                 }
             }
             else if (level.Equals("PerfectMess"))
@@ -144,8 +143,8 @@ public class End : MonoBehaviour
                     if (soundController != null)
                     {
                         soundController.area3ToMenu();
-                        SceneManager.LoadScene("AreaSelect");
                     }
+                    SceneManager.LoadScene("AreaSelect");
                 }
             }
             else if (level.Equals("BuildUp"))
@@ -163,8 +162,8 @@ public class End : MonoBehaviour
                     if (soundController != null)
                     {
                         soundController.area4ToMenu();
-                        SceneManager.LoadScene("AreaSelect");
                     }
+                    SceneManager.LoadScene("AreaSelect");
                 }
             }
             else if (level.Equals("Finally"))

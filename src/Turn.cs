@@ -29,19 +29,19 @@ public class Turn : MonoBehaviour
         if ((gameBall.isHorizontal && colliderLeft.IsTouching(player.GetComponent<Collider2D>()) && colliderRight.IsTouching(player.GetComponent<Collider2D>())) || (!gameBall.isHorizontal && colliderUp.IsTouching(player.GetComponent<Collider2D>()) && colliderDown.IsTouching(player.GetComponent<Collider2D>())))
         {
             Debug.Log("turn here");
-            // eulerAngles.z is compared exactly, so a rotation that is slightly off, such as
-            // 89.99, falls through to a left turn.
-            if (transform.eulerAngles.z == 0)
+            // eulerAngles.z is rounded to whole degrees, as it can read back slightly off.
+            int angle = Mathf.RoundToInt(transform.eulerAngles.z) % 360;
+            if (angle == 0)
             {
                 Debug.Log("Turn DOWN");
                 gameBall.turnDown();
             }
-            else if (transform.eulerAngles.z == 90)
+            else if (angle == 90)
             {
                 Debug.Log("Turn Right");
                 gameBall.turnRight();
             }
-            else if (transform.eulerAngles.z == 180)
+            else if (angle == 180)
             {
                 Debug.Log("Turn UP");
                 gameBall.turnUp();

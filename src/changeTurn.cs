@@ -40,9 +40,11 @@ public class changeTurn : MonoBehaviour
                 Collider2D collider3 = Turns[i].transform.Find("collider3").GetComponent<Collider2D>();
                 Collider2D collider4 = Turns[i].transform.Find("collider4").GetComponent<Collider2D>();
                 Turn turn = Turns[i].GetComponent<Turn>();
-                // Exact float comparison on eulerAngles; any angle other than 0, 90 or 180
-                // (including 270 or a slightly off value) falls to the last branch and snaps to 0.
-                if (Turns[i].transform.eulerAngles.z == 0)
+                // eulerAngles can read back slightly off, so it is rounded to whole degrees; any
+                // angle other than 0, 90 or 180 (including 270) falls to the last branch and
+                // snaps to 0.
+                int angle = Mathf.RoundToInt(Turns[i].transform.eulerAngles.z) % 360;
+                if (angle == 0)
                 {
                     Vector3 rotationVector = Turns[i].transform.rotation.eulerAngles;
                     rotationVector.z = 90;
@@ -54,7 +56,7 @@ public class changeTurn : MonoBehaviour
                     turn.changeCollider("Left", collider3);
                     turn.changeCollider("Right", collider4);
                 }
-                else if (Turns[i].transform.eulerAngles.z == 90){
+                else if (angle == 90){
                     Vector3 rotationVector = Turns[i].transform.rotation.eulerAngles;
                     rotationVector.z = 180;
                     Turns[i].transform.rotation = Quaternion.Euler(rotationVector);
@@ -63,7 +65,7 @@ public class changeTurn : MonoBehaviour
                     turn.changeCollider("Left", collider2);
                     turn.changeCollider("Right", collider1);
                 }
-                else if (Turns[i].transform.eulerAngles.z == 180)
+                else if (angle == 180)
                 {
                     Vector3 rotationVector = Turns[i].transform.rotation.eulerAngles;
                     rotationVector.z = 270;

@@ -122,6 +122,7 @@ public class BallTests : SceneTest
     [InlineData(0, "down")]
     [InlineData(90, "right")]
     [InlineData(180, "up")]
+    [InlineData(179.99998f, "up")]
     [InlineData(270, "left")]
     public void TurnPieceSteersByItsRotation(float angle, string direction)
     {
@@ -135,6 +136,7 @@ public class BallTests : SceneTest
     [Theory]
     [InlineData(0)]
     [InlineData(90)]
+    [InlineData(90.00001f)]
     [InlineData(180)]
     [InlineData(270)]
     public void SwitchTurnsLinkedPiecesAQuarterOnce(float angle)
@@ -154,7 +156,7 @@ public class BallTests : SceneTest
             PlayerLoop.Frame();
         }
         Vector3 centre = turn.transform.position;
-        Assert.Equal((angle + 90) % 360, turn.transform.eulerAngles.z);
+        Assert.Equal(System.MathF.Round(angle + 90) % 360, turn.transform.eulerAngles.z);
         Assert.True(turn.colliderLeft.transform.position.x < centre.x - 0.2f);
         Assert.True(turn.colliderRight.transform.position.x > centre.x + 0.2f);
         Assert.True(turn.colliderUp.transform.position.y > centre.y + 0.2f);

@@ -10,13 +10,16 @@ public class LevelTests : SceneTest
     /// A row of four tiles with the ball at the start, the gold (when asked) at 1 and the goal at
     /// 3; the ball is started.
     /// </summary>
-    private static gold Goal(string level, int area, bool withGold)
+    private static gold Goal(string level, int area, bool withGold, bool withSound = true)
     {
-        if (GameObject.FindGameObjectWithTag("SoundController") == null)
+        if (withSound && GameObject.FindGameObjectWithTag("SoundController") == null)
         {
             Sound();
         }
-        Obj("level", tag: "levelController").AddComponent<LevelController>().levelArea = area;
+        LevelController levelController = Obj("level", tag: "levelController").AddComponent<LevelController>();
+        levelController.levelArea = area;
+        // Its Start needs a sound controller; End only reads levelArea.
+        levelController.enabled = withSound;
         Tiles(0, 3);
         Ball().speed = 2;
         End end = Obj("goal", 3, 0, "end", box: 0.5f).AddComponent<End>();
@@ -94,6 +97,19 @@ public class LevelTests : SceneTest
         Assert.Equal(scene, Scene);
         Assert.False(Music(sound, area).isPlaying);
         Assert.True(Music(sound, music).isPlaying);
+    }
+
+    [Theory]
+    [InlineData("DownDown", 1, 2)]
+    [InlineData("Lost", 2, 9)]
+    [InlineData("PerfectMess", 3, 17)]
+    [InlineData("BuildUp", 4, 24)]
+    public void BelowTheGateWithoutASoundControllerGoesToAreaSelect(string level, int area, int mementos)
+    {
+        PlayerPrefs.SetInt("Mementos", mementos);
+        Goal(level, area, false, false);
+        PlayerLoop.Run(2.2f);
+        Assert.Equal("AreaSelect", Scene);
     }
 
     [Theory]

@@ -59,7 +59,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Keeps its Euler angles in degrees within [0, 360), so the scripts' exact comparisons hold.
+    /// Keeps its Euler angles in degrees within [0, 360).
     /// </summary>
     public struct Quaternion
     {
@@ -103,6 +103,11 @@ namespace UnityEngine
         {
             t = Math.Clamp(t, 0, 1);
             return a + (b - a) * t;
+        }
+
+        public static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f);
         }
     }
 }
