@@ -44,7 +44,7 @@ public class Hole : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        //check if player is in hole | again
+        //check if player is in hole
         if ((gameBall.isHorizontal && colliderLeft.IsTouching(player.GetComponent<Collider2D>()) && colliderRight.IsTouching(player.GetComponent<Collider2D>())) || (!gameBall.isHorizontal && colliderUp.IsTouching(player.GetComponent<Collider2D>()) && colliderDown.IsTouching(player.GetComponent<Collider2D>())))
         {
             Debug.Log("its here");

@@ -25,7 +25,7 @@ public class Turn : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        //check if player is in turn | again
+        //check if player is in turn
         if ((gameBall.isHorizontal && colliderLeft.IsTouching(player.GetComponent<Collider2D>()) && colliderRight.IsTouching(player.GetComponent<Collider2D>())) || (!gameBall.isHorizontal && colliderUp.IsTouching(player.GetComponent<Collider2D>()) && colliderDown.IsTouching(player.GetComponent<Collider2D>())))
         {
             Debug.Log("turn here");
