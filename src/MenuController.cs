@@ -102,7 +102,6 @@ public class MenuController : MonoBehaviour
         else if (mementos >= 10 && mementos < 18)
         {
             Area4.interactable = false;
-            Area4.interactable = false;
             Area4.transform.Find("Area4Icon").GetComponent<SpriteRenderer>().color = new Color(1f, 1f, 1f, 0.5f);
             Text message3 = Area4.transform.Find("LevelsComplete").GetComponent<Text>();
             Text submessage3 = Area4.transform.Find("LevelsCompleteSubtitle").GetComponent<Text>();
